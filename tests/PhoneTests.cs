@@ -50,4 +50,16 @@ public class PhoneTests
         phone.Close();
         Assert.Equal(MainScreen, Launch(keptLists: true).Screen());
     }
+
+    [Fact]
+    public void TappingAHeadlineOpensItsArticleAndBackReturns()
+    {
+        Phone phone = Launch(keptLists: false);
+        phone.Pump();
+        phone.Press("4");
+        Assert.Equal("== ContentPage\n专栏：青训之路\n作者：陈刚\n<p>&#38738;&#35757;&#19981;&#26159;\"&#36895;&#25104;&#29677;\"&#12290;</p>"
+            + "<p>&#23427;&#38656;&#35201;&#21313;&#24180;&#12290;</p>\n", phone.Screen());
+        phone.Press("back");
+        Assert.Equal(MainScreen, phone.Screen());
+    }
 }

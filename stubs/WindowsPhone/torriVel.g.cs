@@ -40,7 +40,7 @@ namespace torriVel
 
         public void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/torriVel;component/ContentPage.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/torriVel;component/views/ContentPage.xaml", UriKind.Relative));
             LayoutRoot = (Grid)FindName("LayoutRoot");
             canvas1 = (Canvas)FindName("canvas1");
             txtTitle = (TextBlock)FindName("txtTitle");
