@@ -86,8 +86,9 @@ namespace Microsoft.Phone
                 Application.Current?.Raise(e);
                 throw;
             }
-            if (open && Screen() != shown)
-                screen.Write(shown = Screen());
+            string now = Screen();
+            if (open && now != shown)
+                screen.Write(shown = now);
         }
 
         // Creates the App that App.xaml names, raises Launching and opens the manifest's first page.
