@@ -62,4 +62,16 @@ public class PhoneTests
         phone.Press("back");
         Assert.Equal(MainScreen, phone.Screen());
     }
+
+    [Fact]
+    public void AHeadlineOpensWhileTheOtherListIsStillOnItsWay()
+    {
+        Phone phone = Launch(keptLists: false);
+        phone.Pump(until: () => PhoneApplicationService.Current.State.Count > 0);
+        phone.Press("1");
+        Assert.StartsWith("== ContentPage\n", phone.Screen());
+        phone.Pump();
+        phone.Press("back");
+        Assert.Equal(MainScreen, phone.Screen());
+    }
 }

@@ -14,14 +14,18 @@ namespace torriVel
 
 
             PhoneApplicationService appService = PhoneApplicationService.Current;
-            List<Content> cList = new List<Content>(appService.State["contentList"] as List<Content>);
-            cList.AddRange(appService.State["columnContentList"] as List<Content>);
+            object hotList, columnList; //列表可能还在下载
+            appService.State.TryGetValue("contentList", out hotList);
+            appService.State.TryGetValue("columnContentList", out columnList);
+            List<Content> cList = new List<Content>(hotList as List<Content> ?? new List<Content>());
+            cList.AddRange(columnList as List<Content> ?? new List<Content>());
             string content_id = appService.State["content_id"].ToString();
             Content curContent = null;
             foreach (Content item in cList)
             {
                 if (item.Content_id == content_id) { curContent = item; break; }
             }
+            if (curContent == null) return;
             
             string HTMLContent = ContentHelper.ConvertExtendedASCII(curContent.Fulltext).Replace("\\/","/").Replace("\\r\\n", "").Replace("\\\"","\"");
 

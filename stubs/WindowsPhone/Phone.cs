@@ -67,10 +67,10 @@ namespace Microsoft.Phone
 
         public override void OperationCompleted() => Interlocked.Decrement(ref operations);
 
-        // Runs the UI thread until nothing is queued for it and no fetch is under way.
-        public void Pump()
+        // Runs the UI thread until nothing is queued for it and no fetch is under way, or until the given moment.
+        public void Pump(Func<bool> until = null)
         {
-            while (open && (queue.Count > 0 || operations > 0))
+            while (open && until?.Invoke() != true && (queue.Count > 0 || operations > 0))
                 Run(queue.Take());
         }
 
