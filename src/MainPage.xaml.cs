@@ -40,6 +40,7 @@ namespace torriVel
                 if (e.Error != null) return;
                 StreamReader read = new StreamReader(e.Result);
                 string strJson = read.ReadToEnd();
+                read.Close();
                 List<Content> cList = ContentHelper.GetContentsFromJsonString(strJson);
                 //发送状态
                 PhoneApplicationService.Current.State["columnContentList"] = cList;
@@ -59,6 +60,7 @@ namespace torriVel
                 if (e.Error != null) return;
                 StreamReader read = new StreamReader(e.Result);
                 string strJson = read.ReadToEnd();
+                read.Close();
                 List<Content> cList =  ContentHelper.GetContentsFromJsonString(strJson);
                 //发送状态
                 PhoneApplicationService.Current.State["contentList"] = cList;

@@ -13,7 +13,8 @@ public class PhoneTests
     const string MainScreen = "== MainPage\n-- ListHotNews\n1. 国家队公布新一期集训名单\n2. 联赛第八轮：主队两球取胜\n3. 亚冠小组赛抽签揭晓\n"
         + "-- ListColumn\n4. 专栏：青训之路\n5. 专栏：看台上的声音\n";
 
-    // Every launch here shares one process, and the app leaves its responses open: two launches would use up Mono's two connections.
+    // Every launch here shares one process, and a launch that is not pumped to the end never reads its responses:
+    // two such launches would use up Mono's two connections.
     static PhoneTests()
     {
         ServicePointManager.DefaultConnectionLimit = 100;
