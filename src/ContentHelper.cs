@@ -73,8 +73,7 @@ namespace torriVel
         {
 
 
-            object obj = JsonValue.Parse(str);
-            JsonArray array = (JsonArray)obj;
+            JsonArray array = (JsonArray)JsonValue.Parse(str);
             return GetContentsFromJsonArray(array);
         }
 
