@@ -33,7 +33,7 @@ namespace torriVel
             if (HTMLContent.Length >= 2)
                 HTMLContent = HTMLContent.Substring(1, HTMLContent.Length - 2); //去掉两边的引号
 
-            this.BrowserCotent.NavigateToString(HTMLContent);
+            this.BrowserContent.NavigateToString(HTMLContent);
             this.txtTitle.Text = curContent.Subject;
             this.txtInfo.Text = "作者：" + curContent.Author;
         }

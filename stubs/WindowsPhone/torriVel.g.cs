@@ -36,7 +36,7 @@ namespace torriVel
         internal Canvas canvas1;
         internal TextBlock txtTitle;
         internal TextBlock txtInfo;
-        internal WebBrowser BrowserCotent;
+        internal WebBrowser BrowserContent;
 
         public void InitializeComponent()
         {
@@ -45,7 +45,7 @@ namespace torriVel
             canvas1 = (Canvas)FindName("canvas1");
             txtTitle = (TextBlock)FindName("txtTitle");
             txtInfo = (TextBlock)FindName("txtInfo");
-            BrowserCotent = (WebBrowser)FindName("BrowserCotent");
+            BrowserContent = (WebBrowser)FindName("BrowserContent");
         }
     }
 }
